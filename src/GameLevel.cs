@@ -168,6 +168,7 @@ public class GameLevel : MonoBehaviour {
             if (noofcount == 0)
             {
                 isContinue = true;
+                isLevelComplete = true;
                 NoOfCount.text = "";
                 circle[circle_no].SetActive(false);
                 Lock_Close.SetActive(false);

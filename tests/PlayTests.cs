@@ -109,4 +109,18 @@ public class PlayTests : GameTest
         Program.Run("wait");
         Assert.Equal("MainPage", Scene);
     }
+
+    [Fact]
+    public void TapWhileTheLockOpensIsIgnoredAndOnlyTheNextLevelLoads()
+    {
+        Program.Start("GameLevel");
+        Program.Run("tap");
+        Hit();
+        Program.Run("wait 5");
+        Assert.DoesNotContain("Checking", Printed("tap"));
+        Program.Run("wait 85");
+        Assert.Equal("Level : 2", Text("Level"));
+        Assert.Equal(2, PlayerPrefs.GetInt("CurrentLevel"));
+        Assert.Equal(1, Ads);
+    }
 }
