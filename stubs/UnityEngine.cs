@@ -78,15 +78,17 @@ namespace UnityEngine
             }
             contacts = touching;
             input?.Invoke();
-            Active<MonoBehaviour>().Where(b => b.started).ToList().ForEach(b => b.Send("Update"));
+            SendToStarted("Update");
             foreach (var call in invokes.Where(c => c.due <= Now).ToList())
             {
                 invokes.Remove(call);
                 call.target.Send(call.method);
             }
-            Active<MonoBehaviour>().Where(b => b.started).ToList().ForEach(b => b.Send("LateUpdate"));
+            SendToStarted("LateUpdate");
             frame++;
         }
+
+        static void SendToStarted(string message) => Active<MonoBehaviour>().Where(b => b.started).ToList().ForEach(b => b.Send(message));
 
         static void Contact(string message, Collider2D a, Collider2D b)
         {
