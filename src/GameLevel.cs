@@ -155,8 +155,8 @@ public class GameLevel : MonoBehaviour {
 	//Check whether break or not
     void Check() 
 	{
-		int a = rotation.mode;
-		// Rotation stops before the check. a keeps the old direction so the next target is placed
+		int mode = rotation.mode;
+		// Rotation stops before the check. mode keeps the old direction so the next target is placed
 		// against it.
 		rotation.mode = 0;
 		if (wall.isBreak && !isGameOver) 
@@ -184,21 +184,21 @@ public class GameLevel : MonoBehaviour {
 				circle[circle_no].SetActive(false);
 				wall.isBreak = false;
 				// Values fall in 2..11.
-				int a1 = Random.Range (2, 12);
-				print ("no " + a1);
-                if ( a == 1 )
+				int step = Random.Range (2, 12);
+				print ("no " + step);
+                if ( mode == 1 )
                 {
-					// With index 3 and a1 5 this gives -2, which wraps to 20.
-					circle_no = circle_no - a1;
+					// With index 3 and step 5 this gives -2, which wraps to 20.
+					circle_no = circle_no - step;
 					if(circle_no < 0)
 					{
 						circle_no = 22 + circle_no ;
 					}
 					rotation.mode = 2;
 				}
-				else if ( a == 2 )
+				else if ( mode == 2 )
 				{
-					circle_no = circle_no + a1;
+					circle_no = circle_no + step;
 					if(circle_no > 22)
 					{
 						circle_no = circle_no - 22;

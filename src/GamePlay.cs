@@ -155,18 +155,18 @@ public class GamePlay : MonoBehaviour {
             wall.isBreak = false;
             // The step of 2 to 11 slots moves the target against the new spin direction, which
             // flips on every hit.
-            int no = UnityEngine.Random.Range(2, 12);
-            print("no " + no);
+            int step = UnityEngine.Random.Range(2, 12);
+            print("no " + step);
             if (mode == 1)
             {
-                circle_no = circle_no - no;
+                circle_no = circle_no - step;
                 if (circle_no < 0)
                     circle_no = 22 + circle_no;
                 rotation.mode = 2;
             }
             else if (mode == 2)
             {
-                circle_no = circle_no + no;
+                circle_no = circle_no + step;
                 // Wraps by subtracting 22: from 20 a step of 5 gives 25 and then 3; with steps up
                 // to 11 the result stays within 1 to 22.
                 if (circle_no > 22)
