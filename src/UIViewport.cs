@@ -27,13 +27,13 @@ public class UIViewport : MonoBehaviour
         {
             if (topLeft.gameObject.activeInHierarchy)
             {
-                Vector3 topLeft_World = sourceCamera.WorldToScreenPoint(topLeft.position);
-                Vector3 bottomRight_World = sourceCamera.WorldToScreenPoint(bottomRight.position);
+                Vector3 topLeft_Screen = sourceCamera.WorldToScreenPoint(topLeft.position);
+                Vector3 bottomRight_Screen = sourceCamera.WorldToScreenPoint(bottomRight.position);
                 // Viewport rect in 0..1 units between the two markers; y comes from bottomRight
                 // because screen y grows upward. On 400x800, markers at (100,600) and (300,200)
                 // give x 0.25, y 0.25, width 0.5, height 0.5.
-                Rect rect = new Rect(topLeft_World.x / Screen.width, bottomRight_World.y / Screen.height, (bottomRight_World.x - topLeft_World.x) /
-                Screen.width, (topLeft_World.y - bottomRight_World.y) / Screen.height);
+                Rect rect = new Rect(topLeft_Screen.x / Screen.width, bottomRight_Screen.y / Screen.height, (bottomRight_Screen.x - topLeft_Screen.x) /
+                Screen.width, (topLeft_Screen.y - bottomRight_Screen.y) / Screen.height);
                 // Orthographic size scales with the rect height, so fullSize 1 and a half-height
                 // viewport give 0.5.
                 float orthSize = fullSize * rect.height;
